@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Scatters twenty random decor objects once at start; backObjects must be non-empty or indexing
+/// fails.
+/// </summary>
+public class BackgroundSpawner : MonoBehaviour
+{
+    public GameObject[] backObjects;
+    public int XaxisMin;
+    public int XaxisMax;
+    public int YaxisMin;
+    public int YaxisMax;
+
+    private int randomObject;
+    private float randomAxeX;
+    private float randomAxeY;
+    private float randomQuat;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        for(int x = 0; x < 20; x++)
+        {
+            randomObject = Random.Range(0, backObjects.Length);
+            // Integer Range excludes the max, so positions fall in [XaxisMin, XaxisMax-1] and
+            // likewise for Y.
+            randomAxeX = Random.Range(XaxisMin, XaxisMax);
+            randomAxeY = Random.Range(YaxisMin, YaxisMax);
+            randomQuat = Random.Range(0, 180);
+
+            // The quaternion is built from raw components, so Unity normalises it rather than
+            // treating randomQuat as degrees.
+            Instantiate(backObjects[randomObject], new Vector2(randomAxeX, randomAxeY), new Quaternion(0, 0, randomQuat, 180));
+        }
+        
+
+    }
+}
