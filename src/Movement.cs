@@ -43,6 +43,9 @@ public class Movement : MonoBehaviour
         //подключения компонентов
         rb = GetComponent<Rigidbody2D>();
         pause = GameObject.FindWithTag("MainCamera").GetComponent<Pause>();
+        //счет продолжается с табло
+        scr1p = int.Parse(GameObject.FindWithTag("Score1P").GetComponent<Text>().text);
+        scr2p = int.Parse(GameObject.FindWithTag("Score2P").GetComponent<Text>().text);
     }
 
     // Обновление позиции танка
@@ -111,8 +114,6 @@ public class Movement : MonoBehaviour
                 // The destroyed hull's tag decides who scores: losing P1 gives player 2 a frag.
                 if (gameObject.tag == "P1Buttom")
                 {
-                    // These counters belong to this instance and are lost when the tank is
-                    // destroyed and a new one spawns.
                     scr2p++;
                     GameObject.FindWithTag("Score2P").GetComponent<Text>().text = scr2p.ToString();
                 }

@@ -77,6 +77,7 @@ public class Pause : MonoBehaviour
             //все тоже самое
             towerScriptP1.rightTurnButton = p1towerRight.text;
             towerScriptP1.leftTurnButton = p1towerLeft.text;
+            towerScriptP1.fireButton = p1shoot.text;
             //все тоже
             movementScriptP2.forwardButton = p2forward.text;
             movementScriptP2.backButton = p2backward.text;
@@ -86,6 +87,7 @@ public class Pause : MonoBehaviour
             //все тоже
             towerScriptP2.rightTurnButton = p2towerRight.text;
             towerScriptP2.leftTurnButton = p2towerLeft.text;
+            towerScriptP2.fireButton = p2shoot.text;
         }
         //рестарт
         if (isRespawn == true)
