@@ -29,9 +29,7 @@ public class BackgroundSpawner : MonoBehaviour
             randomAxeY = Random.Range(YaxisMin, YaxisMax);
             randomQuat = Random.Range(0, 180);
 
-            // The quaternion is built from raw components, so Unity normalises it rather than
-            // treating randomQuat as degrees.
-            Instantiate(backObjects[randomObject], new Vector2(randomAxeX, randomAxeY), new Quaternion(0, 0, randomQuat, 180));
+            Instantiate(backObjects[randomObject], new Vector2(randomAxeX, randomAxeY), Quaternion.Euler(0, 0, randomQuat));
         }
         
 

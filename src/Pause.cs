@@ -69,25 +69,25 @@ public class Pause : MonoBehaviour
             isPaused = !isPaused;
             Ui.SetActive(isPaused);
             //копирования клавишь в переменные 
-            movementScriptP1.forwardButton = p1forward.text;
-            movementScriptP1.backButton = p1backward.text;
-            movementScriptP1.leftButton = p1left.text;
-            movementScriptP1.rightButton = p1right.text;
-            movementScriptP1.stopButton = p1stop.text;
+            movementScriptP1.forwardButton = Key(p1forward, movementScriptP1.forwardButton);
+            movementScriptP1.backButton = Key(p1backward, movementScriptP1.backButton);
+            movementScriptP1.leftButton = Key(p1left, movementScriptP1.leftButton);
+            movementScriptP1.rightButton = Key(p1right, movementScriptP1.rightButton);
+            movementScriptP1.stopButton = Key(p1stop, movementScriptP1.stopButton);
             //все тоже самое
-            towerScriptP1.rightTurnButton = p1towerRight.text;
-            towerScriptP1.leftTurnButton = p1towerLeft.text;
-            towerScriptP1.fireButton = p1shoot.text;
+            towerScriptP1.rightTurnButton = Key(p1towerRight, towerScriptP1.rightTurnButton);
+            towerScriptP1.leftTurnButton = Key(p1towerLeft, towerScriptP1.leftTurnButton);
+            towerScriptP1.fireButton = Key(p1shoot, towerScriptP1.fireButton);
             //все тоже
-            movementScriptP2.forwardButton = p2forward.text;
-            movementScriptP2.backButton = p2backward.text;
-            movementScriptP2.leftButton = p2left.text;
-            movementScriptP2.rightButton = p2right.text;
-            movementScriptP2.stopButton = p2stop.text;
+            movementScriptP2.forwardButton = Key(p2forward, movementScriptP2.forwardButton);
+            movementScriptP2.backButton = Key(p2backward, movementScriptP2.backButton);
+            movementScriptP2.leftButton = Key(p2left, movementScriptP2.leftButton);
+            movementScriptP2.rightButton = Key(p2right, movementScriptP2.rightButton);
+            movementScriptP2.stopButton = Key(p2stop, movementScriptP2.stopButton);
             //все тоже
-            towerScriptP2.rightTurnButton = p2towerRight.text;
-            towerScriptP2.leftTurnButton = p2towerLeft.text;
-            towerScriptP2.fireButton = p2shoot.text;
+            towerScriptP2.rightTurnButton = Key(p2towerRight, towerScriptP2.rightTurnButton);
+            towerScriptP2.leftTurnButton = Key(p2towerLeft, towerScriptP2.leftTurnButton);
+            towerScriptP2.fireButton = Key(p2shoot, towerScriptP2.fireButton);
         }
         //рестарт
         if (isRespawn == true)
@@ -95,6 +95,21 @@ public class Pause : MonoBehaviour
             // Respawn is run the frame after Movement sets the flag, after the Destroy calls from
             // that hit.
             Respawn();
+        }
+    }
+
+    // A name the engine doesn't know as a key would make Input.GetKey throw every frame, so the
+    // tank keeps its old key.
+    string Key(InputField field, string key)
+    {
+        try
+        {
+            Input.GetKey(field.text);
+            return field.text;
+        }
+        catch (System.ArgumentException)
+        {
+            return key;
         }
     }
 
