@@ -15,7 +15,7 @@ public class BackgroundSpawner : MonoBehaviour
     private int randomObject;
     private float randomAxeX;
     private float randomAxeY;
-    private float randomQuat;
+    private float randomAngle;
 
     // Start is called before the first frame update
     void Start()
@@ -27,9 +27,9 @@ public class BackgroundSpawner : MonoBehaviour
             // likewise for Y.
             randomAxeX = Random.Range(XaxisMin, XaxisMax);
             randomAxeY = Random.Range(YaxisMin, YaxisMax);
-            randomQuat = Random.Range(0, 180);
+            randomAngle = Random.Range(0, 180);
 
-            Instantiate(backObjects[randomObject], new Vector2(randomAxeX, randomAxeY), Quaternion.Euler(0, 0, randomQuat));
+            Instantiate(backObjects[randomObject], new Vector2(randomAxeX, randomAxeY), Quaternion.Euler(0, 0, randomAngle));
         }
         
 

@@ -31,8 +31,8 @@ public class Movement : MonoBehaviour
     private Pause pause;
 
     //переменные счета
-    private int scr1p;
-    private int scr2p;
+    private int score1P;
+    private int score2P;
     
     // Start is called before the first frame update
     void Start()
@@ -44,8 +44,8 @@ public class Movement : MonoBehaviour
         rb = GetComponent<Rigidbody2D>();
         pause = GameObject.FindWithTag("MainCamera").GetComponent<Pause>();
         //счет продолжается с табло
-        scr1p = int.Parse(GameObject.FindWithTag("Score1P").GetComponent<Text>().text);
-        scr2p = int.Parse(GameObject.FindWithTag("Score2P").GetComponent<Text>().text);
+        score1P = int.Parse(GameObject.FindWithTag("Score1P").GetComponent<Text>().text);
+        score2P = int.Parse(GameObject.FindWithTag("Score2P").GetComponent<Text>().text);
     }
 
     // Обновление позиции танка
@@ -106,7 +106,7 @@ public class Movement : MonoBehaviour
             else if(armor <= 0 && health <= 0)
             {
                 //фраги
-                if (scr1p >= 5 || scr2p >= 5)
+                if (score1P >= 5 || score2P >= 5)
                 {
                     SceneManager.LoadScene("MainScene");
                 }
@@ -114,13 +114,13 @@ public class Movement : MonoBehaviour
                 // The destroyed hull's tag decides who scores: losing P1 gives player 2 a frag.
                 if (gameObject.tag == "P1Buttom")
                 {
-                    scr2p++;
-                    GameObject.FindWithTag("Score2P").GetComponent<Text>().text = scr2p.ToString();
+                    score2P++;
+                    GameObject.FindWithTag("Score2P").GetComponent<Text>().text = score2P.ToString();
                 }
                 else if (gameObject.tag == "P2Buttom")
                 {
-                    scr1p++;
-                    GameObject.FindWithTag("Score1P").GetComponent<Text>().text = scr1p.ToString();
+                    score1P++;
+                    GameObject.FindWithTag("Score1P").GetComponent<Text>().text = score1P.ToString();
                 }
 
                 //спавн взрыва

@@ -24,12 +24,12 @@ public class physics : MonoBehaviour
         if(rb.velocity.magnitude > 0)
         {
             // Several collisions mean several timers, each stopping the body at its own moment.
-            StartCoroutine(StartPhysics());
+            StartCoroutine(Stop());
         }
     }
 
     //остановка через 10 секунд
-    IEnumerator StartPhysics()
+    IEnumerator Stop()
     {
         yield return new WaitForSeconds(10f);
         rb.velocity = Vector2.zero;
