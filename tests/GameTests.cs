@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test per job of the game, each on the scenes as the player builds them.
-public class JobTests
+// One test per feature of the game, each on the scenes as the player builds them.
+public class GameTests
 {
     static void Run(int frames, params string[] keys)
     {
@@ -42,7 +42,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_02_BannerSlidesThenStopsAndCameraTrailsIt()
+    public void BannerSlidesThenStopsAndCameraTrailsIt()
     {
         Load("Menu");
         Assert.Equal(-3 + 30 * 0.02f, At("Banner").y, 0.001f);
@@ -57,7 +57,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_PlayOpensMainScene()
+    public void PlayOpensMainScene()
     {
         Load("Menu");
         All("Play").Single().SendMessage("OnMouseDown");
@@ -66,7 +66,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_RoundStartSpawnsOneModelPerPlayerAndPauseFindsThem()
+    public void RoundStartSpawnsOneModelPerPlayerAndPauseFindsThem()
     {
         Load("MainScene");
         var pause = Tagged("MainCamera").GetComponent<Pause>();
@@ -77,7 +77,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_DriveStopAndTurn()
+    public void DriveStopAndTurn()
     {
         Load("MainScene");
         var hull = Tagged("P1Buttom").transform;
@@ -93,7 +93,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_TurretSitsOnHullTurnsByKeysOrFollowsMouse()
+    public void TurretSitsOnHullTurnsByKeysOrFollowsMouse()
     {
         Load("MainScene", 400, 600);
         Assert.Equal(45, Tagged("P1Tower").transform.rotation.eulerAngles.z, 1f);
@@ -109,7 +109,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_FireThenReload()
+    public void FireThenReload()
     {
         Load("MainScene");
         var turret = Tagged("P1Tower").GetComponent<Tover>();
@@ -126,7 +126,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_BulletFliesAlongItsUpThenLeavesAHole()
+    public void BulletFliesAlongItsUpThenLeavesAHole()
     {
         Load("MainScene", 100, 600);
         Run(1, "space");
@@ -141,7 +141,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_BulletHitsCostArmourThenLives()
+    public void BulletHitsCostArmourThenLives()
     {
         Load("MainScene");
         var hull = Tagged("P2Buttom").GetComponent<Movement>();
@@ -154,7 +154,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_FragScoresLeavesAnExplosionAndRespawnsBoth()
+    public void FragScoresLeavesAnExplosionAndRespawnsBoth()
     {
         Load("MainScene");
         var p1 = Tagged("P1Buttom");
@@ -170,7 +170,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_ScoresAddUpAndTheFragAfterFiveReloadsMainScene()
+    public void ScoresAddUpAndTheFragAfterFiveReloadsMainScene()
     {
         Load("MainScene");
         for (var score = 1; score <= 5; score++)
@@ -184,7 +184,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_EscapeShowsThePanelAndAppliesKeys()
+    public void EscapeShowsThePanelAndAppliesKeys()
     {
         Load("MainScene");
         Engine.Objects.Single(o => o.name == "p1forward").GetComponent<InputField>().text = "i";
@@ -204,7 +204,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_RestartReloadsMainScene()
+    public void RestartReloadsMainScene()
     {
         Load("MainScene");
         Run(60, "w");
@@ -214,7 +214,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_15_DecorAndMapArePlacedInTheirRanges()
+    public void DecorAndMapArePlacedInTheirRanges()
     {
         Load("MainScene");
         var decor = All("Decor1(Clone)").Concat(All("Decor2(Clone)")).Select(o => o.transform.position).ToArray();
@@ -225,7 +225,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_ShotsAndHolesAreRemovedInTime()
+    public void ShotsAndHolesAreRemovedInTime()
     {
         Load("MainScene");
         foreach (var (name, seconds) in new[] { ("Shot(Clone)", 1), ("Hole(Clone)", 45) })
@@ -240,7 +240,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_CrateContactCostsNothingAndTheCrateStops10sLater()
+    public void CrateContactCostsNothingAndTheCrateStops10sLater()
     {
         Load("MainScene");
         var hull = Tagged("P1Buttom").GetComponent<Movement>();
