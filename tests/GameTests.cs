@@ -29,7 +29,8 @@ public class GameTests
         Run(30);
     }
 
-    // P1 aims at P2's hull and fires whenever reloaded, until done.
+    // P1 aims at P2's hull and fires whenever reloaded, until done; both hold their stop keys, as
+    // hits would otherwise push them out of range in a world without friction.
     static void FireUntil(Func<bool> done)
     {
         for (var frame = 0; !done(); frame++)
@@ -37,7 +38,7 @@ public class GameTests
             var target = Tagged("P2Buttom")?.transform.position ?? new Vector3(5, 0, 0);
             Input.mousePosition = new Vector3(400 + target.x * 60, 300 + target.y * 60, 0);
             Assert.True(frame < 60 * 300, "timed out");
-            Engine.Frame(frame % 2 == 0 ? "space" : "");
+            Engine.Frame("x", "m", frame % 2 == 0 ? "space" : "");
         }
     }
 
